@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -47,6 +48,14 @@ public sealed class Game
 	}
 
 	public bool Printed(string text) => Output.ToString().Contains(text);
+
+	public static string Sprite(GameObject go) => go.GetComponent<UI2DSprite>().sprite2D?.name;
+
+	// What the store would hand the game once a payment went through.
+	public static void Purchase(string product)
+	{
+		IAPManager.Instance.ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition(product, ProductType.Consumable))));
+	}
 
 	static void Clear(Type type, string field, object value)
 	{

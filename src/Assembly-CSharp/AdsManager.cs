@@ -142,6 +142,7 @@ public class AdsManager : MonoBehaviour
 		MonoBehaviour.print("User rewarded with : " + amount.ToString() + " " + type);
 		int @int = PlayerPrefs.GetInt("coin");
 		PlayerPrefs.SetInt("coin", @int + (int)amount);
+		GameData.Instance.coin = @int + (int)amount;
 	}
 
 	public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)

@@ -21,7 +21,7 @@ public class Cybenix_DailyReward : MonoBehaviour
 		notif = FindObjectOfType<Cybenix_Notif>();
 		//Load the old data
 		rewardCT = PlayerPrefs.GetInt("RewardCount");
-		playerCoins = PlayerPrefs.GetInt("Coin");
+		playerCoins = PlayerPrefs.GetInt("coin");
 		newDate = System.DateTime.Now;
 
 		DayCheck();
@@ -90,7 +90,8 @@ public class Cybenix_DailyReward : MonoBehaviour
 		}
 
 		PlayerPrefs.SetInt("RewardCount", rewardCT);
-		PlayerPrefs.SetInt("Coin", playerCoins + rewardCoins);
+		PlayerPrefs.SetInt("coin", playerCoins + rewardCoins);
+		GameData.Instance.coin = playerCoins + rewardCoins;
 		DailyRewardDlg.SetActive(false);
 		notif.CancelNotification(1);
 		notif.SendNotification(1, 1, "Free", "Get Free Coin Daily", new Color32(0xff, 0x44, 0x44, 255), true, true, true, "", Cybenix_Notif.NotificationExecuteMode.Inexact);

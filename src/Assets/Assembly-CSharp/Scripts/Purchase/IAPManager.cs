@@ -305,42 +305,42 @@ public class IAPManager : MonoBehaviour, IStoreListener
         }
         else if (String.Equals(args.purchasedProduct.definition.id, UNLOCK_CHAR3, StringComparison.Ordinal))
         {
-            PlayerPrefs.SetInt("charUnLock3", 1);
+            PlayerPrefs.SetInt("charUnLock2", 1);
             GameData.Instance.charUnLock[2] = true;
 
             Cybenix_Extension.Instance.PurchaseResult();
         }
         else if (String.Equals(args.purchasedProduct.definition.id, UNLOCK_CHAR4, StringComparison.Ordinal))
         {
-            PlayerPrefs.SetInt("charUnLock4", 1);
+            PlayerPrefs.SetInt("charUnLock3", 1);
             GameData.Instance.charUnLock[3] = true;
 
             Cybenix_Extension.Instance.PurchaseResult();
         }
         else if (String.Equals(args.purchasedProduct.definition.id, UNLOCK_CHAR5, StringComparison.Ordinal))
         {
-            PlayerPrefs.SetInt("charUnLock5", 1);
+            PlayerPrefs.SetInt("charUnLock4", 1);
             GameData.Instance.charUnLock[4] = true;
 
             Cybenix_Extension.Instance.PurchaseResult();
         }
         else if (String.Equals(args.purchasedProduct.definition.id, UNLOCK_CHAR6, StringComparison.Ordinal))
         {
-            PlayerPrefs.SetInt("charUnLock6", 1);
+            PlayerPrefs.SetInt("charUnLock5", 1);
             GameData.Instance.charUnLock[5] = true;
 
             Cybenix_Extension.Instance.PurchaseResult();
         }
         else if (String.Equals(args.purchasedProduct.definition.id, UNLOCK_CHAR7, StringComparison.Ordinal))
         {
-            PlayerPrefs.SetInt("charUnLock7", 1);
+            PlayerPrefs.SetInt("charUnLock6", 1);
             GameData.Instance.charUnLock[6] = true;
 
             Cybenix_Extension.Instance.PurchaseResult();
         }
         else if (String.Equals(args.purchasedProduct.definition.id, UNLOCK_CHAR8, StringComparison.Ordinal))
         {
-            PlayerPrefs.SetInt("charUnLock8", 1);
+            PlayerPrefs.SetInt("charUnLock7", 1);
             GameData.Instance.charUnLock[7] = true;
 
             Cybenix_Extension.Instance.PurchaseResult();
