@@ -582,6 +582,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 break;
             }
         }
+        UpdateData();
         OnHidePopup();
     }
 
