@@ -18,4 +18,18 @@ public class ProgressTests
 		Assert.All(all, items => Assert.All(items, Assert.True));
 		Assert.True(Game.Data.useFreeLock && Game.Data.unlockDress && Game.Data.unlockExtra);
 	}
+
+	[Fact]
+	public void CoinsUnlocksAndSavedHeroesAreThereAfterARestart()
+	{
+		var game = new Game().Start().Do("call OnButtonPlay", "tap spBody 3", "call OnButtonUnlock", "tap spBody 1", "tap dress3", "call OnButtonUnlock", "tap dress3", "call OnButtonNext", "call OnButtonNext", "call OnButtonSaveGallery");
+
+		game.Start().Do("call OnButtonPlay");
+
+		Assert.Equal("300", Game.Scene<Scene_CharSelect>().lblCoin.text);
+		Assert.False(Game.Scene<Scene_CharSelect>().objLock[2].activeSelf);
+		Assert.True(Game.Data.unlockDress);
+		Assert.Equal(1, Game.Data.numOfHero);
+		Assert.Equal("dress3", UnityEngine.PlayerPrefs.GetString("DRESS1"));
+	}
 }
