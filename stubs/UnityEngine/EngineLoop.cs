@@ -22,7 +22,7 @@ namespace UnityEngine
 		// Builds the named scene's objects; the engine awakes them once the whole scene stands.
 		public static Action<string> SceneBuilder;
 
-		public static bool Busy => pendingScene != null || coroutines.Count > 0 || Waiting().Any();
+		static bool Busy => pendingScene != null || coroutines.Count > 0 || Waiting().Any();
 
 		static List<MonoBehaviour> Waiting() => LiveComponents().OfType<MonoBehaviour>().Where(b => b.awoken && !b.started && b.enabled).ToList();
 
@@ -52,7 +52,7 @@ namespace UnityEngine
 			while (Busy && ++frames < 10000);
 		}
 
-		public static void Frame()
+		static void Frame()
 		{
 			frameCount++;
 			Time.time += Time.deltaTime;

@@ -256,7 +256,17 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 
-		public bool mute;
+		bool muted;
+
+		public bool mute
+		{
+			get => muted;
+			set
+			{
+				muted = value;
+				Debug.Log(value ? "Music: muted" : "Music: on");
+			}
+		}
 
 		public bool isPlaying { get; private set; }
 
