@@ -12,6 +12,8 @@ using Object = UnityEngine.Object;
 // loads, runs the frames and takes typed commands. Everything else is the game's own code.
 public class Host
 {
+	public const string Usage = "Commands: show, call <Method> [arg], tap <object> [n], drag <object> [n] <x> <y>, key <KeyCode>, quit";
+
 	static readonly string[] Parts = { "spBody", "spDress", "spPant", "spShoe", "spShirt", "spNecklace", "spBag", "spHair" };
 
 	// The config server's descriptor.
@@ -250,7 +252,7 @@ public class Host
 					EngineLoop.PressKey(Enum.Parse<KeyCode>(words[1]));
 					break;
 				default:
-					Console.WriteLine("Commands: show, call <Method> [arg], tap <object> [n], drag <object> [n] <x> <y>, key <KeyCode>, quit");
+					Console.WriteLine(Usage);
 					break;
 			}
 		}

@@ -5,7 +5,7 @@ public static class Program
 {
 	public static void Main()
 	{
-		Console.WriteLine("Magic Strange Hero. Commands: show, call <Method> [arg], tap <object> [n], drag <object> [n] <x> <y>, key <KeyCode>, quit");
+		Console.WriteLine("Magic Strange Hero. " + Host.Usage);
 		new Host().Run(Console.In);
 	}
 }
