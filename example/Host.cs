@@ -19,6 +19,9 @@ public class Host
 	// The config server's descriptor.
 	public string DescriptorUrl = new Uri(Path.Combine(AppContext.BaseDirectory, "config", "descriptor.json")).AbsoluteUri;
 
+	// The game's id on the store, for the review link.
+	public string AppId = "com.example.magicstrangehero";
+
 	GameObject gameData;
 	GameObject pfChar;
 	GameObject pfExtra;
@@ -49,6 +52,7 @@ public class Host
 			music.mainMusic = new AudioClip { name = "MainMusic" };
 			music.compMusic = new AudioClip { name = "CompletedMusic" };
 			managers.AddComponent<Cybenix_ConfigJson>().DescriptorUrl = DescriptorUrl;
+			Cybenix_ConfigJson.Id = AppId;
 			BuildPrefabs();
 		});
 		SceneManager.LoadScene("MainMenu");

@@ -41,6 +41,7 @@ public class CharSelectTests
 
 		game.Do("tap spBody 3", "call OnButtonUnlock", "tap spBody 4", "call OnButtonUnlock");
 		Assert.Equal(0, Game.Data.coin);
+		Assert.Equal("0", scene.lblCoin.text);
 		Assert.False(scene.objLock[3].activeSelf);
 		Assert.False(scene.objFreeLock[3].activeSelf);
 		Assert.False(scene.popupUnlock.activeSelf);

@@ -10,7 +10,7 @@ public class ConfigTests
 		var game = new Game().Start().Do("call GotoAppLink");
 
 		Assert.True(Game.Scene<Cybenix_ConfigJson>().EnableReviewReward);
-		Assert.True(game.Printed("Open URL: market://details?id="));
+		Assert.True(game.Printed("Open URL: market://details?id=com.example.magicstrangehero\n"));
 	}
 
 	[Fact]

@@ -38,6 +38,7 @@ public class GarbSelectTests
 		var game = InGarbSelect().Do("call OnButtonFreeCoin");
 		Assert.True(game.Printed("Rewarded video plays"));
 		Assert.Equal(1100, Game.Data.coin);
+		Assert.Equal("1100", Game.Scene<Scene_GarbSelect>().lblCoin.text);
 
 		game.Do("call OnButtonBack");
 		Assert.Equal("1100", Game.Scene<Scene_CharSelect>().lblCoin.text);

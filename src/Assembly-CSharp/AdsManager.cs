@@ -143,6 +143,7 @@ public class AdsManager : MonoBehaviour
 		int @int = PlayerPrefs.GetInt("coin");
 		PlayerPrefs.SetInt("coin", @int + (int)amount);
 		GameData.Instance.coin = @int + (int)amount;
+		Cybenix_Extension.Instance.PurchaseResult();
 	}
 
 	public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)

@@ -125,6 +125,8 @@ public class Scene_CharSelect : MonoBehaviour
 
                 objLock[tmpSelID].SetActive(!GameData.Instance.charUnLock[tmpSelID]);
 
+                UpdateData();
+
                 OnHidePopup();
             }
             else
