@@ -63,10 +63,10 @@ void Awake()
 
 		// bg
 		if (GameData.Instance.tOther.BG)
-			spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\" + GameData.Instance.tOther.BG.name);
+			spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/" + GameData.Instance.tOther.BG.name);
 		else
 		{
-			spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\bk1");
+			spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/bk1");
 			GameData.Instance.tOther.BG = spBG.GetComponent<UI2DSprite>().sprite2D;
 		}
 
@@ -86,28 +86,28 @@ void Awake()
 	public void InitCharacter()
 	{
 		if (GameData.Instance.tCharacter.BODY)
-			spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\body\\" + GameData.Instance.tCharacter.BODY.name);
+			spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/body/" + GameData.Instance.tCharacter.BODY.name);
 
 		if (GameData.Instance.tCharacter.DRESS)
-			spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\dresses\\" + GameData.Instance.tCharacter.DRESS.name);
+			spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + GameData.Instance.tCharacter.DRESS.name);
 
 		if (GameData.Instance.tCharacter.PANT)
-			spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\pants\\" + GameData.Instance.tCharacter.PANT.name);
+			spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + GameData.Instance.tCharacter.PANT.name);
 
 		if (GameData.Instance.tCharacter.SHOE)
-			spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shoes\\" + GameData.Instance.tCharacter.SHOE.name);
+			spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + GameData.Instance.tCharacter.SHOE.name);
 
 		if (GameData.Instance.tCharacter.SHIRT)
-			spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shirts\\" + GameData.Instance.tCharacter.SHIRT.name);
+			spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + GameData.Instance.tCharacter.SHIRT.name);
 
 		if (GameData.Instance.tCharacter.NECKLACE)
-			spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\necklace\\" + GameData.Instance.tCharacter.NECKLACE.name);
+			spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + GameData.Instance.tCharacter.NECKLACE.name);
 
 		if (GameData.Instance.tCharacter.BAG)
-			spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bags\\" + GameData.Instance.tCharacter.BAG.name);
+			spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + GameData.Instance.tCharacter.BAG.name);
 
 		if (GameData.Instance.tCharacter.HAIR)
-			spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\hairs\\" + GameData.Instance.tCharacter.HAIR.name);
+			spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + GameData.Instance.tCharacter.HAIR.name);
 	}
 	#region Events Methods
 	public void OnButtonBack()
@@ -142,6 +142,12 @@ void Awake()
 		btnSave.gameObject.SetActive(true);
 		btnShare.gameObject.SetActive(true);
 	}
+	// The screenshot is taken at the end of the frame: the buttons come back in the next one.
+	IEnumerator ShowButtonAfterCapture()
+	{
+		yield return null;
+		ShowButton();
+	}
 	public void OnButtonSaveGallery()
 	{
 		GameData.Instance.SaveData();
@@ -153,7 +159,7 @@ void Awake()
 	{
 		HideButton();
 		NativeToolkitData.Instance.OnSaveScreenshotPress();
-		ShowButton();
+		StartCoroutine(ShowButtonAfterCapture());
 		Hide_Popup();
 		lblConfirm.text = "[b]Yay![/b]\n\nYour Magic Strange Hero Is Saved!\nYou can find it in the Photo Album!";
 		Show_PopupConfirm();

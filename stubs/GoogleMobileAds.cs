@@ -44,6 +44,9 @@ namespace GoogleMobileAds.Api
 
 		public bool IsLoaded() => loaded;
 
+		// Releases the ad: it shows no more.
+		public void Destroy() => loaded = false;
+
 		public void Show()
 		{
 			loaded = false;

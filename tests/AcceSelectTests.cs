@@ -33,8 +33,12 @@ public class AcceSelectTests
 
 		Assert.Equal("GarbSelect", SceneManager.GetActiveScene().name);
 		Assert.Equal("hair1", Game.Sprite(Game.Scene<Scene_GarbSelect>().spHair));
-		Assert.Same(Game.Data.tCharacterOrg, Game.Data.tCharacter);
 		Assert.Empty(Game.Data.tOther.EXTRA_SP);
+
+		game.Do("tap dress2", "call OnButtonUndo");
+		Assert.Equal("dress1", Game.Sprite(Game.Scene<Scene_GarbSelect>().spDress));
+		game.Do("tap dress2", "call OnButtonNext", "call OnButtonBack");
+		Assert.Equal("dress1", Game.Data.tCharacter.DRESS.name);
 	}
 
 	[Fact]
@@ -48,9 +52,14 @@ public class AcceSelectTests
 		Assert.Empty(scene.anchorCenter.transform.Cast<Transform>());
 		Assert.Empty(Game.Data.tOther.EXTRA_POS);
 
-		game.Do("tap hair2", "call OnButtonUndo");
-		Assert.Equal("hair1", Game.Sprite(scene.spHair));
-		game.Do("tap bk2", "call OnButtonUndo");
+		game.Do("tap hair2", "tap extra1", "tap bk2", "call OnButtonUndo");
 		Assert.Equal("bk1", Game.Data.tOther.BG.name);
+		Assert.Single(scene.anchorCenter.transform.Cast<Transform>());
+		game.Do("call OnButtonUndo");
+		Assert.Empty(scene.anchorCenter.transform.Cast<Transform>());
+		Assert.Equal("hair2", Game.Sprite(scene.spHair));
+		game.Do("call OnButtonUndo");
+		Assert.Equal("hair1", Game.Sprite(scene.spHair));
+		Assert.Equal("hair1", Game.Data.tCharacter.HAIR.name);
 	}
 }

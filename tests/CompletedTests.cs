@@ -21,7 +21,10 @@ public class CompletedTests
 		Assert.Equal("out", scene.pnPopup.state);
 		Assert.Equal("in", scene.pnPopupConfirm.state);
 		Assert.Contains("in the Gallery", scene.lblConfirm.text);
-		game.Do("call OnButtonOK", "call OnButtonSave", "call OnButtonSavePhotos");
+		game.Do("call OnButtonOK", "call OnButtonSave");
+		scene.OnButtonSavePhotos();
+		Assert.False(scene.btnSave.gameObject.activeSelf);
+		EngineLoop.RunUntilIdle();
 		Assert.Single(Directory.GetFiles("Photos", "*.png"));
 		Assert.Contains("Photo Album", scene.lblConfirm.text);
 		Assert.True(scene.btnSave.gameObject.activeSelf);
@@ -63,8 +66,12 @@ public class CompletedTests
 	[Fact]
 	public void ShowHeroSavesSharesAndGoesBack()
 	{
-		var game = InCompleted().Do("call OnButtonSaveGallery", "call OnButtonHome", "call OnButtonGallery", "tap spBody 1", "call OnButtonSave", "call OnButtonSaveGallery", "call OnButtonSavePhotos", "call OnButtonShare", "call OnButtonFacebook");
+		var game = InCompleted().Do("call OnButtonSaveGallery", "call OnButtonHome", "call OnButtonGallery", "tap spBody 1", "call OnButtonSave", "call OnButtonSaveGallery");
 		var hero = Game.Scene<Scene_ShowHero>();
+		hero.OnButtonSavePhotos();
+		Assert.False(hero.btnShare.gameObject.activeSelf);
+		game.Do("call OnButtonShare", "call OnButtonFacebook");
+		Assert.True(hero.btnShare.gameObject.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("numOfHero"));
 		Assert.Equal("bk4", PlayerPrefs.GetString("BG2"));
 		Assert.Single(Directory.GetFiles("Photos", "*.png"));

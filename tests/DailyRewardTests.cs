@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +8,7 @@ public class DailyRewardTests
 	static Game StartedDaysAgo(int days, int rewardCount)
 	{
 		var game = new Game().Start();
-		PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-days)));
+		PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-days), CultureInfo.InvariantCulture));
 		PlayerPrefs.SetInt("RewardCount", rewardCount);
 		return game.Start();
 	}
@@ -26,7 +27,7 @@ public class DailyRewardTests
 		Assert.Equal(1150, Game.Data.coin);
 		Assert.Equal(1150, PlayerPrefs.GetInt("coin"));
 		Assert.Equal(3, PlayerPrefs.GetInt("RewardCount"));
-		Assert.Equal(DateTime.Now.Date, Convert.ToDateTime(PlayerPrefs.GetString("PlayDate")).Date);
+		Assert.Equal(DateTime.Now.Date, Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"), CultureInfo.InvariantCulture).Date);
 		Assert.True(game.Printed("Notification 1 cancelled"));
 		game.Do("call OnButtonPlay");
 		Assert.Equal("1150", Game.Scene<Scene_CharSelect>().lblCoin.text);
@@ -58,6 +59,19 @@ public class DailyRewardTests
 		PlayerPrefs.SetInt("RewardCount", 2);
 		game.Start();
 		Assert.False(Game.Scene<Cybenix_DailyReward>().DailyRewardDlg.activeSelf);
+
+		var culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("th-TH"); // the phone's region changed since
+			game.Start();
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.False(Game.Scene<Cybenix_DailyReward>().DailyRewardDlg.activeSelf);
+		Assert.Equal("day3", Game.Scene<Cybenix_DailyReward>().spCoinSel.sprite2D.name);
 
 		game.Do("call Reset");
 		Assert.Equal(string.Empty, PlayerPrefs.GetString("PlayDate"));

@@ -35,7 +35,10 @@ public class GarbSelectTests
 	[Fact]
 	public void AFreeCoinVideoRaisesTheCoinsThatTheNextUnlockSpends()
 	{
-		var game = InGarbSelect().Do("call OnButtonFreeCoin");
+		var game = InGarbSelect();
+		new GameObject("Managers").AddComponent<AdsManager>(); // the scene that holds the managers, loaded again
+		EngineLoop.RunUntilIdle();
+		game.Do("call OnButtonFreeCoin");
 		Assert.True(game.Printed("Rewarded video plays"));
 		Assert.Equal(1100, Game.Data.coin);
 		Assert.Equal("1100", Game.Scene<Scene_GarbSelect>().lblCoin.text);
@@ -51,14 +54,19 @@ public class GarbSelectTests
 	{
 		var game = InGarbSelect().Do("tap dress2", "tap dress4");
 		var scene = Game.Scene<Scene_GarbSelect>();
+		var dress = Game.Data.tCharacter.DRESS;
 		game.Do("call OnButtonUnlockAll");
 
-		game.Do("tap shoe2", "call OnButtonUndo");
+		game.Do("tap shirt2", "tap shoe2", "call OnButtonUndo");
 		Assert.Equal("dress2", Game.Sprite(scene.spDress));
+		Assert.Equal("shirt2", Game.Sprite(scene.spShirt));
+		Assert.Equal("shoe1", Game.Sprite(scene.spShoe));
 		game.Do("call OnButtonUndo", "call OnButtonUndo");
 		Assert.Equal("dress1", Game.Sprite(scene.spDress));
-		Assert.Equal("shoe1", Game.Sprite(scene.spShoe));
+		Assert.Null(Game.Sprite(scene.spShirt));
 		Assert.Equal("dress1", Game.Data.tCharacter.DRESS.name);
+		Assert.Null(Game.Data.tCharacter.SHIRT);
+		Assert.Equal("dress2", dress.name);
 	}
 
 	[Theory]

@@ -46,6 +46,7 @@ public class AdsManager : MonoBehaviour
 	{
 		if (instance != null)
 		{
+			UnityEngine.Object.Destroy(base.gameObject);
 			return;
 		}
 		instance = this;
@@ -106,6 +107,7 @@ public class AdsManager : MonoBehaviour
 		else
 		{
 			MonoBehaviour.print("Reward based video ad is not ready yet");
+			RequestRewardBasedVideo();
 		}
 	}
 
@@ -165,8 +167,10 @@ public class AdsManager : MonoBehaviour
 		UnityEngine.Debug.Log("InterAds Close");
 		if (object.ReferenceEquals(sender, contentAds))
 		{
+			contentAds.Destroy();
 			contentAds = new InterstitialAd(AdmobAndroidInter);
 			contentAds.OnAdClosed += AdsClosedInters;
+			contentAds.OnAdFailedToLoad += AdsClosedInters;
 			contentAds.LoadAd(adsReqInter);
 		}
 	}

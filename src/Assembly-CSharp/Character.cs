@@ -19,4 +19,9 @@ public class Character
 	public Sprite BAG;
 
 	public Sprite HAIR;
+
+	public Character Copy()
+	{
+		return (Character)MemberwiseClone();
+	}
 }

@@ -336,7 +336,7 @@ public class GameData : MonoBehaviour
 		}
 		for (int i = 0; i < PlayerPrefs.GetInt("EXTRA_CT" + num); i++)
 		{
-			tOther.EXTRA_SP.Add(Resources.Load<Sprite>("Deco\\extrass\\" + PlayerPrefs.GetString("EXTRA_SP" + num + "_ID_" + i)));
+			tOther.EXTRA_SP.Add(Resources.Load<Sprite>("Deco/extrass/" + PlayerPrefs.GetString("EXTRA_SP" + num + "_ID_" + i)));
 			tOther.EXTRA_POS.Add(new Vector3(PlayerPrefs.GetFloat("EXTRA_POSX" + num + "_ID_" + i), PlayerPrefs.GetFloat("EXTRA_POSY" + num + "_ID_" + i), PlayerPrefs.GetFloat("EXTRA_POSZ" + num + "_ID_" + i)));
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -40,11 +41,11 @@ public class Cybenix_DailyReward : MonoBehaviour
 		string dateString = PlayerPrefs.GetString("PlayDate");
 		if (dateString == string.Empty)
 		{
-			dateString = Convert.ToString(System.DateTime.Now);
+			dateString = Convert.ToString(System.DateTime.Now, CultureInfo.InvariantCulture);
 			PlayerPrefs.SetString("PlayDate", dateString );
 			notif.SendNotification(1, 1, "Free", "Get Free Coin Daily", new Color32(0xff, 0x44, 0x44, 255), true, true, true, "", Cybenix_Notif.NotificationExecuteMode.Inexact);
 		}
-		DateTime oldDate = Convert.ToDateTime(dateString);
+		DateTime oldDate = Convert.ToDateTime(dateString, CultureInfo.InvariantCulture);
 		Debug.Log("LastDay: " + oldDate);
 		Debug.Log("CurrDay: " + newDate);
 
@@ -80,7 +81,7 @@ public class Cybenix_DailyReward : MonoBehaviour
 	}
 	public void GiveReward()
 	{
-		string dateString = Convert.ToString(newDate);
+		string dateString = Convert.ToString(newDate, CultureInfo.InvariantCulture);
 		PlayerPrefs.SetString("PlayDate",dateString);
 
 		rewardCT++;

@@ -175,7 +175,7 @@ public class Scene_AcceSelect : MonoBehaviour
             {
                 if (GameData.Instance.tCharacterOrg.BODY)
                 {
-                    spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\body\\" + GameData.Instance.tCharacterOrg.BODY.name);
+                    spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/body/" + GameData.Instance.tCharacterOrg.BODY.name);
                 }
                 else
                 {
@@ -184,7 +184,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.DRESS)
                 {
-                    spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\dresses\\" + GameData.Instance.tCharacterOrg.DRESS.name);
+                    spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + GameData.Instance.tCharacterOrg.DRESS.name);
                 }
                 else
                 {
@@ -193,7 +193,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.PANT)
                 {
-                    spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\pants\\" + GameData.Instance.tCharacterOrg.PANT.name);
+                    spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + GameData.Instance.tCharacterOrg.PANT.name);
                 }
                 else
                 {
@@ -202,7 +202,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.SHOE)
                 {
-                    spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shoes\\" + GameData.Instance.tCharacterOrg.SHOE.name);
+                    spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + GameData.Instance.tCharacterOrg.SHOE.name);
                 }
                 else
                 {
@@ -211,7 +211,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.SHIRT)
                 {
-                    spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shirts\\" + GameData.Instance.tCharacterOrg.SHIRT.name);
+                    spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + GameData.Instance.tCharacterOrg.SHIRT.name);
                 }
                 else
                 {
@@ -220,7 +220,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.NECKLACE)
                 {
-                    spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\necklace\\" + GameData.Instance.tCharacterOrg.NECKLACE.name);
+                    spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + GameData.Instance.tCharacterOrg.NECKLACE.name);
                 }
                 else
                 {
@@ -229,7 +229,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.BAG)
                 {
-                    spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bags\\" + GameData.Instance.tCharacterOrg.BAG.name);
+                    spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + GameData.Instance.tCharacterOrg.BAG.name);
                 }
                 else
                 {
@@ -238,7 +238,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.HAIR)
                 {
-                    spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\hairs\\" + GameData.Instance.tCharacterOrg.HAIR.name);
+                    spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + GameData.Instance.tCharacterOrg.HAIR.name);
                 }
                 else
                 {
@@ -256,7 +256,7 @@ public class Scene_AcceSelect : MonoBehaviour
             {
                 if (GameData.Instance.tCharacterOrg.BODY)
                 {
-                    spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\body\\" + GameData.Instance.tCharacterOrg.BODY.name);
+                    spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/body/" + GameData.Instance.tCharacterOrg.BODY.name);
                 }
                 else
                 {
@@ -265,7 +265,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.DRESS)
                 {
-                    spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\dresses\\" + GameData.Instance.tCharacterOrg.DRESS.name);
+                    spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + GameData.Instance.tCharacterOrg.DRESS.name);
                 }
                 else
                 {
@@ -274,7 +274,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.PANT)
                 {
-                    spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\pants\\" + GameData.Instance.tCharacterOrg.PANT.name);
+                    spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + GameData.Instance.tCharacterOrg.PANT.name);
                 }
                 else
                 {
@@ -283,7 +283,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.SHOE)
                 {
-                    spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shoes\\" + GameData.Instance.tCharacterOrg.SHOE.name);
+                    spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + GameData.Instance.tCharacterOrg.SHOE.name);
                 }
                 else
                 {
@@ -292,7 +292,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.SHIRT)
                 {
-                    spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shirts\\" + GameData.Instance.tCharacterOrg.SHIRT.name);
+                    spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + GameData.Instance.tCharacterOrg.SHIRT.name);
                 }
                 else
                 {
@@ -301,7 +301,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.NECKLACE)
                 {
-                    spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\necklace\\" + GameData.Instance.tCharacterOrg.NECKLACE.name);
+                    spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + GameData.Instance.tCharacterOrg.NECKLACE.name);
                 }
                 else
                 {
@@ -310,7 +310,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.BAG)
                 {
-                    spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bags\\" + GameData.Instance.tCharacterOrg.BAG.name);
+                    spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + GameData.Instance.tCharacterOrg.BAG.name);
                 }
                 else
                 {
@@ -319,7 +319,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
                 if (GameData.Instance.tCharacterOrg.HAIR)
                 {
-                    spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\hairs\\" + GameData.Instance.tCharacterOrg.HAIR.name);
+                    spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + GameData.Instance.tCharacterOrg.HAIR.name);
                 }
                 else
                 {
@@ -336,7 +336,7 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.BG:
             {
-                spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\bk1");
+                spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/bk1");
                 GameData.Instance.tOther.BG = spBG.GetComponent<UI2DSprite>().sprite2D;
                 break;
             }
@@ -347,11 +347,11 @@ public class Scene_AcceSelect : MonoBehaviour
     {
         if (GameData.Instance.tOther.BG)
         {
-            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\" + GameData.Instance.tOther.BG.name);
+            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/" + GameData.Instance.tOther.BG.name);
         }
         else
         {
-            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\bk1");
+            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/bk1");
             GameData.Instance.tOther.BG = spBG.GetComponent<UI2DSprite>().sprite2D;
         }
 
@@ -374,42 +374,42 @@ public class Scene_AcceSelect : MonoBehaviour
     {
         if (GameData.Instance.tCharacter.BODY)
         {
-            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\body\\" + GameData.Instance.tCharacter.BODY.name);
+            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/body/" + GameData.Instance.tCharacter.BODY.name);
         }
 
         if (GameData.Instance.tCharacter.DRESS)
         {
-            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\dresses\\" + GameData.Instance.tCharacter.DRESS.name);
+            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + GameData.Instance.tCharacter.DRESS.name);
         }
 
         if (GameData.Instance.tCharacter.PANT)
         {
-            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\pants\\" + GameData.Instance.tCharacter.PANT.name);
+            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + GameData.Instance.tCharacter.PANT.name);
         }
 
         if (GameData.Instance.tCharacter.SHOE)
         {
-            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shoes\\" + GameData.Instance.tCharacter.SHOE.name);
+            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + GameData.Instance.tCharacter.SHOE.name);
         }
 
         if (GameData.Instance.tCharacter.SHIRT)
         {
-            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shirts\\" + GameData.Instance.tCharacter.SHIRT.name);
+            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + GameData.Instance.tCharacter.SHIRT.name);
         }
 
         if (GameData.Instance.tCharacter.NECKLACE)
         {
-            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\necklace\\" + GameData.Instance.tCharacter.NECKLACE.name);
+            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + GameData.Instance.tCharacter.NECKLACE.name);
         }
 
         if (GameData.Instance.tCharacter.BAG)
         {
-            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bags\\" + GameData.Instance.tCharacter.BAG.name);
+            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + GameData.Instance.tCharacter.BAG.name);
         }
 
         if (GameData.Instance.tCharacter.HAIR)
         {
-            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\hairs\\" + GameData.Instance.tCharacter.HAIR.name);
+            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + GameData.Instance.tCharacter.HAIR.name);
         }
     }
 
@@ -439,7 +439,7 @@ public class Scene_AcceSelect : MonoBehaviour
         GameData.Instance.tOther.EXTRA_SP.Clear();
         GameData.Instance.tOther.EXTRA_POS.Clear();
 
-        GameData.Instance.tCharacter = GameData.Instance.tCharacterOrg;
+        GameData.Instance.tCharacter = GameData.Instance.tCharacterOrg.Copy();
         SceneManager.LoadScene("GarbSelect");
     }
 
@@ -456,15 +456,8 @@ public class Scene_AcceSelect : MonoBehaviour
     {
         if (actions.Count > 0)
         {
+            actions[actions.Count - 1].Invoke();
             actions.RemoveAt(actions.Count - 1);
-            if (actions.Count > 0)
-            {
-                actions[actions.Count - 1].Invoke();
-            }
-            else
-            {
-                ResetToInit(typeUndo);
-            }
         }
 
         Debug.Log(actions.Count);
@@ -597,8 +590,9 @@ public class Scene_AcceSelect : MonoBehaviour
         {
             case ItemData.eTypeItem.DRESS:
             {
+                Sprite dress = spDress.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spDress.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacter.DRESS = dress;
                 });
 
                 ChangeItem(data);
@@ -608,8 +602,9 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.SHIRT:
             {
+                Sprite shirt = spShirt.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spShirt.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacter.SHIRT = shirt;
                 });
 
                 ChangeItem(data);
@@ -619,8 +614,9 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.PANT:
             {
+                Sprite pant = spPant.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spPant.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacter.PANT = pant;
                 });
 
                 ChangeItem(data);
@@ -630,8 +626,9 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.SHOE:
             {
+                Sprite shoe = spShoe.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spShoe.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacter.SHOE = shoe;
                 });
 
                 ChangeItem(data);
@@ -641,8 +638,9 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.HAIR:
             {
+                Sprite hair = spHair.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spHair.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacter.HAIR = hair;
                 });
 
                 ChangeItem(data);
@@ -652,8 +650,9 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.BAG:
             {
+                Sprite bag = spBag.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spBag.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacter.BAG = bag;
                 });
 
                 ChangeItem(data);
@@ -663,8 +662,9 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.NECKLACE:
             {
+                Sprite necklace = spNecklace.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spNecklace.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacter.NECKLACE = necklace;
                 });
 
                 ChangeItem(data);
@@ -685,8 +685,9 @@ public class Scene_AcceSelect : MonoBehaviour
 
             case ItemData.eTypeItem.BG:
             {
+                Sprite bg = spBG.GetComponent<UI2DSprite>().sprite2D;
                 actions.Add(() => {
-                    ChangeItem(data);
+                    spBG.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tOther.BG = bg;
                 });
 
                 ChangeItem(data);
@@ -707,7 +708,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\dresses\\" + data.CallItemName);
+                        spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + data.CallItemName);
                     }
                     else
                     {
@@ -723,7 +724,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shirts\\" + data.CallItemName);
+                        spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + data.CallItemName);
                     }
                     else
                     {
@@ -739,7 +740,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\pants\\" + data.CallItemName);
+                        spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + data.CallItemName);
                     }
                     else
                     {
@@ -755,7 +756,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shoes\\" + data.CallItemName);
+                        spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + data.CallItemName);
                     }
                     else
                     {
@@ -771,7 +772,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\hairs\\" + data.CallItemName);
+                        spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + data.CallItemName);
                     }
                     else
                     {
@@ -787,7 +788,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bags\\" + data.CallItemName);
+                        spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + data.CallItemName);
                     }
                     else
                     {
@@ -803,7 +804,7 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\necklace\\" + data.CallItemName);
+                        spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + data.CallItemName);
                     }
                     else
                     {
@@ -834,11 +835,11 @@ public class Scene_AcceSelect : MonoBehaviour
                 {
                     if (data.CallItemName != string.Empty)
                     {
-                        spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\" + data.CallItemName);
+                        spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/" + data.CallItemName);
                     }
                     else
                     {
-                        spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\bk1");
+                        spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/bk1");
                     }
 
                     GameData.Instance.tOther.BG = spBG.GetComponent<UI2DSprite>().sprite2D;
@@ -858,7 +859,7 @@ public class Scene_AcceSelect : MonoBehaviour
     void AddExtra(string strData)
     {
         GameObject extra = Instantiate(pfExtra, anchorCenter.transform, false);
-        extra.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\extrass\\" + strData);
+        extra.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/extrass/" + strData);
         extra.GetComponent<UIDragObject>().target = extra.transform;
         GameData.Instance.tOther.EXTRA.Add(extra);
         GameData.Instance.tOther.EXTRA_SP.Add(extra.GetComponent<UI2DSprite>().sprite2D);
@@ -896,6 +897,7 @@ public class Scene_AcceSelect : MonoBehaviour
         if (Hair_on)
         {
             ResetSV();
+            Bag_on = Necklace_on = Extra_on = BG_on = false;
             svHair.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
         }
         else
@@ -926,6 +928,7 @@ public class Scene_AcceSelect : MonoBehaviour
         if (Bag_on)
         {
             ResetSV();
+            Hair_on = Necklace_on = Extra_on = BG_on = false;
             svBag.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
         }
         else
@@ -956,6 +959,7 @@ public class Scene_AcceSelect : MonoBehaviour
         if (Necklace_on)
         {
             ResetSV();
+            Hair_on = Bag_on = Extra_on = BG_on = false;
             svNecklace.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
         }
         else
@@ -986,6 +990,7 @@ public class Scene_AcceSelect : MonoBehaviour
         if (Extra_on)
         {
             ResetSV();
+            Hair_on = Bag_on = Necklace_on = BG_on = false;
             svExtra.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
         }
         else
@@ -1015,6 +1020,7 @@ public class Scene_AcceSelect : MonoBehaviour
         if (BG_on)
         {
             ResetSV();
+            Hair_on = Bag_on = Necklace_on = Extra_on = false;
             svBG.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
         }
         else

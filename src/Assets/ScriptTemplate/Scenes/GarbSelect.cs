@@ -160,106 +160,106 @@ public class Scene_GarbSelect : MonoBehaviour
     {
         if (GameData.Instance.tCharacterOrg.BODY)
         {
-            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\body\" + GameData.Instance.tCharacterOrg.BODY.name) as Sprite;
-            GameData.Instance.tCharacter.BODY.name = GameData.Instance.tCharacterOrg.BODY.name;
+            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/body/" + GameData.Instance.tCharacterOrg.BODY.name) as Sprite;
+            GameData.Instance.tCharacter.BODY = spBody.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spBody.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.BODY)
             {
-                GameData.Instance.tCharacter.BODY.name = string.Empty;
+                GameData.Instance.tCharacter.BODY = null;
             }
         }
         if (GameData.Instance.tCharacterOrg.DRESS)
         {
-            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\dresses\" + GameData.Instance.tCharacterOrg.DRESS.name) as Sprite;
-            GameData.Instance.tCharacter.DRESS.name = GameData.Instance.tCharacterOrg.DRESS.name;
+            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/dresses/" + GameData.Instance.tCharacterOrg.DRESS.name) as Sprite;
+            GameData.Instance.tCharacter.DRESS = spDress.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spDress.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.DRESS)
             {
-                GameData.Instance.tCharacter.DRESS.name = string.Empty;
+                GameData.Instance.tCharacter.DRESS = null;
             }
         }
         if (GameData.Instance.tCharacterOrg.PANT)
         {
-            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\pants\" + GameData.Instance.tCharacterOrg.PANT.name) as Sprite;
-            GameData.Instance.tCharacter.PANT.name = GameData.Instance.tCharacterOrg.PANT.name;
+            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/pants/" + GameData.Instance.tCharacterOrg.PANT.name) as Sprite;
+            GameData.Instance.tCharacter.PANT = spPant.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spPant.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.PANT)
             {
-                GameData.Instance.tCharacter.PANT.name = string.Empty;
+                GameData.Instance.tCharacter.PANT = null;
             }
         }
         if (GameData.Instance.tCharacterOrg.SHOE)
         {
-            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\shoes\" + GameData.Instance.tCharacterOrg.SHOE.name) as Sprite;
-            GameData.Instance.tCharacter.SHOE.name = GameData.Instance.tCharacterOrg.SHOE.name;
+            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shoes/" + GameData.Instance.tCharacterOrg.SHOE.name) as Sprite;
+            GameData.Instance.tCharacter.SHOE = spShoe.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spShoe.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.SHOE)
             {
-                GameData.Instance.tCharacter.SHOE.name = string.Empty;
+                GameData.Instance.tCharacter.SHOE = null;
             }
         }
         if (GameData.Instance.tCharacterOrg.SHIRT)
         {
-            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\shirts\" + GameData.Instance.tCharacterOrg.SHIRT.name) as Sprite;
-            GameData.Instance.tCharacter.SHIRT.name = GameData.Instance.tCharacterOrg.SHIRT.name;
+            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shirts/" + GameData.Instance.tCharacterOrg.SHIRT.name) as Sprite;
+            GameData.Instance.tCharacter.SHIRT = spShirt.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spShirt.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.SHIRT)
             {
-                GameData.Instance.tCharacter.SHIRT.name = string.Empty;
+                GameData.Instance.tCharacter.SHIRT = null;
             }
         }
         if (GameData.Instance.tCharacterOrg.NECKLACE)
         {
-            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\necklace\" + GameData.Instance.tCharacterOrg.NECKLACE.name) as Sprite;
-            GameData.Instance.tCharacter.NECKLACE.name = GameData.Instance.tCharacterOrg.NECKLACE.name;
+            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/necklace/" + GameData.Instance.tCharacterOrg.NECKLACE.name) as Sprite;
+            GameData.Instance.tCharacter.NECKLACE = spNecklace.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spNecklace.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.NECKLACE)
             {
-                GameData.Instance.tCharacter.NECKLACE.name = string.Empty;
+                GameData.Instance.tCharacter.NECKLACE = null;
             }
         }
         if (GameData.Instance.tCharacterOrg.BAG)
         {
-            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\bags\" + GameData.Instance.tCharacterOrg.BAG.name) as Sprite;
-            GameData.Instance.tCharacter.BAG.name = GameData.Instance.tCharacterOrg.BAG.name;
+            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/bags/" + GameData.Instance.tCharacterOrg.BAG.name) as Sprite;
+            GameData.Instance.tCharacter.BAG = spBag.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spBag.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.BAG)
             {
-                GameData.Instance.tCharacter.BAG.name = string.Empty;
+                GameData.Instance.tCharacter.BAG = null;
             }
         }
         if (GameData.Instance.tCharacterOrg.HAIR)
         {
-            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\hairs\" + GameData.Instance.tCharacterOrg.HAIR.name) as Sprite;
-            GameData.Instance.tCharacter.HAIR.name = GameData.Instance.tCharacterOrg.HAIR.name;
+            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/hairs/" + GameData.Instance.tCharacterOrg.HAIR.name) as Sprite;
+            GameData.Instance.tCharacter.HAIR = spHair.GetComponent<UI2DSprite>().sprite2D;
         }
         else
         {
             spHair.GetComponent<UI2DSprite>().sprite2D = null;
             if (GameData.Instance.tCharacter.HAIR)
             {
-                GameData.Instance.tCharacter.HAIR.name = string.Empty;
+                GameData.Instance.tCharacter.HAIR = null;
             }
         }
     }
@@ -268,35 +268,35 @@ public class Scene_GarbSelect : MonoBehaviour
     {
         if (GameData.Instance.tCharacter.BODY)
         {
-            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\body\" + GameData.Instance.tCharacter.BODY.name) as Sprite;
+            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/body/" + GameData.Instance.tCharacter.BODY.name) as Sprite;
         }
         if (GameData.Instance.tCharacter.DRESS)
         {
-            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\dresses\" + GameData.Instance.tCharacter.DRESS.name) as Sprite;
+            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/dresses/" + GameData.Instance.tCharacter.DRESS.name) as Sprite;
         }
         if (GameData.Instance.tCharacter.PANT)
         {
-            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\pants\" + GameData.Instance.tCharacter.PANT.name) as Sprite;
+            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/pants/" + GameData.Instance.tCharacter.PANT.name) as Sprite;
         }
         if (GameData.Instance.tCharacter.SHOE)
         {
-            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\shoes\" + GameData.Instance.tCharacter.SHOE.name) as Sprite;
+            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shoes/" + GameData.Instance.tCharacter.SHOE.name) as Sprite;
         }
         if (GameData.Instance.tCharacter.SHIRT)
         {
-            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\shirts\" + GameData.Instance.tCharacter.SHIRT.name) as Sprite;
+            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shirts/" + GameData.Instance.tCharacter.SHIRT.name) as Sprite;
         }
         if (GameData.Instance.tCharacter.NECKLACE)
         {
-            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\necklace\" + GameData.Instance.tCharacter.NECKLACE.name) as Sprite;
+            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/necklace/" + GameData.Instance.tCharacter.NECKLACE.name) as Sprite;
         }
         if (GameData.Instance.tCharacter.BAG)
         {
-            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\bags\" + GameData.Instance.tCharacter.BAG.name) as Sprite;
+            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/bags/" + GameData.Instance.tCharacter.BAG.name) as Sprite;
         }
         if (GameData.Instance.tCharacter.HAIR)
         {
-            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\hairs\" + GameData.Instance.tCharacter.HAIR.name) as Sprite;
+            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/hairs/" + GameData.Instance.tCharacter.HAIR.name) as Sprite;
         }
     }
 
@@ -345,7 +345,8 @@ public class Scene_GarbSelect : MonoBehaviour
             actions.RemoveAt(actions.Count - 1);
             if (actions.Count > 0)
             {
-                actions[actions.Count - 1]();
+                ResetToInit();
+                actions.ForEach(action => action());
             }
             else
             {
@@ -472,7 +473,7 @@ public class Scene_GarbSelect : MonoBehaviour
                     Debug.Log(data.CallItemName);
                     if (data.CallItemName != string.Empty)
                     {
-                        spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\dresses\" + data.CallItemName) as Sprite;
+                        spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/dresses/" + data.CallItemName) as Sprite;
                     }
                     else
                     {
@@ -483,7 +484,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.SHIRT:
                     if (data.CallItemName != string.Empty)
                     {
-                        spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\shirts\" + data.CallItemName) as Sprite;
+                        spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shirts/" + data.CallItemName) as Sprite;
                     }
                     else
                     {
@@ -494,7 +495,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.PANT:
                     if (data.CallItemName != string.Empty)
                     {
-                        spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\pants\" + data.CallItemName) as Sprite;
+                        spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/pants/" + data.CallItemName) as Sprite;
                     }
                     else
                     {
@@ -505,7 +506,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.SHOE:
                     if (data.CallItemName != string.Empty)
                     {
-                        spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\shoes\" + data.CallItemName) as Sprite;
+                        spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shoes/" + data.CallItemName) as Sprite;
                     }
                     else
                     {
@@ -516,7 +517,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.HAIR:
                     if (data.CallItemName != string.Empty)
                     {
-                        spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\hairs\" + data.CallItemName) as Sprite;
+                        spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/hairs/" + data.CallItemName) as Sprite;
                     }
                     else
                     {
@@ -527,7 +528,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.BAG:
                     if (data.CallItemName != string.Empty)
                     {
-                        spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\bags\" + data.CallItemName) as Sprite;
+                        spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/bags/" + data.CallItemName) as Sprite;
                     }
                     else
                     {
@@ -538,7 +539,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.NECKLACE:
                     if (data.CallItemName != string.Empty)
                     {
-                        spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco\necklace\" + data.CallItemName) as Sprite;
+                        spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/necklace/" + data.CallItemName) as Sprite;
                     }
                     else
                     {
@@ -578,6 +579,7 @@ public class Scene_GarbSelect : MonoBehaviour
         if (dress_on)
         {
             ResetSV();
+            shirt_on = pant_on = shoe_on = false;
             svDress.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
 
         }
@@ -609,6 +611,7 @@ public class Scene_GarbSelect : MonoBehaviour
         if (shirt_on)
         {
             ResetSV();
+            dress_on = pant_on = shoe_on = false;
             svShirt.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
 
         }
@@ -640,6 +643,7 @@ public class Scene_GarbSelect : MonoBehaviour
         if (pant_on)
         {
             ResetSV();
+            dress_on = shirt_on = shoe_on = false;
             svPant.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
 
         }
@@ -671,6 +675,7 @@ public class Scene_GarbSelect : MonoBehaviour
         if (shoe_on)
         {
             ResetSV();
+            dress_on = shirt_on = pant_on = false;
             svShoe.MoveOut(GUIAnimSystemNGUI.eGUIMove.SelfAndChildren);
         }
         else

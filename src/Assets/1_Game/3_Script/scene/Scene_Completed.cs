@@ -61,11 +61,11 @@ public class Scene_Completed : MonoBehaviour
     {
         if (GameData.Instance.tOther.BG)
         {
-            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\" + GameData.Instance.tOther.BG.name);
+            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/" + GameData.Instance.tOther.BG.name);
         }
         else
         {
-            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bg\\bk1");
+            spBG.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bg/bk1");
             GameData.Instance.tOther.BG = spBG.GetComponent<UI2DSprite>().sprite2D;
         }
 
@@ -90,42 +90,42 @@ public class Scene_Completed : MonoBehaviour
     {
         if (GameData.Instance.tCharacter.BODY)
         {
-            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\body\\" + GameData.Instance.tCharacter.BODY.name);
+            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/body/" + GameData.Instance.tCharacter.BODY.name);
         }
 
         if (GameData.Instance.tCharacter.DRESS)
         {
-            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\dresses\\" + GameData.Instance.tCharacter.DRESS.name);
+            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + GameData.Instance.tCharacter.DRESS.name);
         }
 
         if (GameData.Instance.tCharacter.PANT)
         {
-            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\pants\\" + GameData.Instance.tCharacter.PANT.name);
+            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + GameData.Instance.tCharacter.PANT.name);
         }
 
         if (GameData.Instance.tCharacter.SHOE)
         {
-            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shoes\\" + GameData.Instance.tCharacter.SHOE.name);
+            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + GameData.Instance.tCharacter.SHOE.name);
         }
 
         if (GameData.Instance.tCharacter.SHIRT)
         {
-            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\shirts\\" + GameData.Instance.tCharacter.SHIRT.name);
+            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + GameData.Instance.tCharacter.SHIRT.name);
         }
 
         if (GameData.Instance.tCharacter.NECKLACE)
         {
-            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\necklace\\" + GameData.Instance.tCharacter.NECKLACE.name);
+            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + GameData.Instance.tCharacter.NECKLACE.name);
         }
 
         if (GameData.Instance.tCharacter.BAG)
         {
-            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\bags\\" + GameData.Instance.tCharacter.BAG.name);
+            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + GameData.Instance.tCharacter.BAG.name);
         }
 
         if (GameData.Instance.tCharacter.HAIR)
         {
-            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco\\hairs\\" + GameData.Instance.tCharacter.HAIR.name);
+            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + GameData.Instance.tCharacter.HAIR.name);
         }
     }
 
@@ -169,6 +169,13 @@ public class Scene_Completed : MonoBehaviour
         btnShare.gameObject.SetActive(true);
     }
 
+    // The screenshot is taken at the end of the frame: the buttons come back in the next one.
+    IEnumerator ShowButtonAfterCapture()
+    {
+        yield return null;
+        ShowButton();
+    }
+
     public void OnButtonSaveGallery()
     {
         GameData.Instance.SaveData();
@@ -188,7 +195,7 @@ public class Scene_Completed : MonoBehaviour
 
         NativeToolkitData.Instance.OnSaveScreenshotPress();
 
-        ShowButton();
+        StartCoroutine(ShowButtonAfterCapture());
 
         Hide_Popup();
 

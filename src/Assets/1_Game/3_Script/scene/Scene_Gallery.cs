@@ -41,7 +41,7 @@ public class Scene_Gallery : MonoBehaviour
 
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\body\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/body/" + tmpName);
 
                 tmpSprite.GetComponent<TempID>().id = tmpId - 1;
 
@@ -58,49 +58,49 @@ public class Scene_Gallery : MonoBehaviour
             tmpSprite = go.transform.Find("spDress").GetComponent<UI2DSprite>();
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\dresses\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/dresses/" + tmpName);
             }
 
             tmpName = PlayerPrefs.GetString("PANT" + tmpId);
             tmpSprite = go.transform.Find("spPant").GetComponent<UI2DSprite>();
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\pants\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/pants/" + tmpName);
             }
 
             tmpName = PlayerPrefs.GetString("SHOE" + tmpId);
             tmpSprite = go.transform.Find("spShoe").GetComponent<UI2DSprite>();
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\shoes\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/shoes/" + tmpName);
             }
 
             tmpName = PlayerPrefs.GetString("SHIRT" + tmpId);
             tmpSprite = go.transform.Find("spShirt").GetComponent<UI2DSprite>();
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\shirts\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/shirts/" + tmpName);
             }
 
             tmpName = PlayerPrefs.GetString("NECKLACE" + tmpId);
             tmpSprite = go.transform.Find("spNecklace").GetComponent<UI2DSprite>();
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\necklace\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/necklace/" + tmpName);
             }
 
             tmpName = PlayerPrefs.GetString("BAG" + tmpId);
             tmpSprite = go.transform.Find("spBag").GetComponent<UI2DSprite>();
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\bags\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/bags/" + tmpName);
             }
 
             tmpName = PlayerPrefs.GetString("HAIR" + tmpId);
             tmpSprite = go.transform.Find("spHair").GetComponent<UI2DSprite>();
             if (tmpName != string.Empty)
             {
-                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco\\hairs\\" + tmpName);
+                tmpSprite.sprite2D = Resources.Load<Sprite>("Deco/hairs/" + tmpName);
             }
         }
 
