@@ -343,15 +343,8 @@ public class Scene_GarbSelect : MonoBehaviour
         if (actions.Count > 0)
         {
             actions.RemoveAt(actions.Count - 1);
-            if (actions.Count > 0)
-            {
-                ResetToInit();
-                actions.ForEach(action => action());
-            }
-            else
-            {
-                ResetToInit();
-            }
+            ResetToInit();
+            actions.ForEach(action => action());
         }
     }
     public void OnButtonGetCoin()
