@@ -76,7 +76,7 @@ void Awake()
 		{
 			for (int i = 0; i < GameData.Instance.tOther.EXTRA_SP.Count; i++)
 			{
-				GameObject item = (GameObject)Instantiate(pfExtra, anchorCenter.transform, false);
+				GameObject item = Instantiate(pfExtra, anchorCenter.transform, false);
 				item.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tOther.EXTRA_SP[i];
 				item.transform.position = GameData.Instance.tOther.EXTRA_POS[i];
 				GameData.Instance.tOther.EXTRA.Add(item);

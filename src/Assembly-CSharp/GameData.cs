@@ -246,39 +246,39 @@ public class GameData : MonoBehaviour
 	{
 		numOfHero++;
 		PlayerPrefs.SetInt("numOfHero", numOfHero);
-		if ((bool)tCharacter.BODY)
+		if (tCharacter.BODY)
 		{
 			PlayerPrefs.SetString("BODY" + numOfHero, tCharacter.BODY.name);
 		}
-		if ((bool)tCharacter.DRESS)
+		if (tCharacter.DRESS)
 		{
 			PlayerPrefs.SetString("DRESS" + numOfHero, tCharacter.DRESS.name);
 		}
-		if ((bool)tCharacter.PANT)
+		if (tCharacter.PANT)
 		{
 			PlayerPrefs.SetString("PANT" + numOfHero, tCharacter.PANT.name);
 		}
-		if ((bool)tCharacter.SHOE)
+		if (tCharacter.SHOE)
 		{
 			PlayerPrefs.SetString("SHOE" + numOfHero, tCharacter.SHOE.name);
 		}
-		if ((bool)tCharacter.SHIRT)
+		if (tCharacter.SHIRT)
 		{
 			PlayerPrefs.SetString("SHIRT" + numOfHero, tCharacter.SHIRT.name);
 		}
-		if ((bool)tCharacter.NECKLACE)
+		if (tCharacter.NECKLACE)
 		{
 			PlayerPrefs.SetString("NECKLACE" + numOfHero, tCharacter.NECKLACE.name);
 		}
-		if ((bool)tCharacter.BAG)
+		if (tCharacter.BAG)
 		{
 			PlayerPrefs.SetString("BAG" + numOfHero, tCharacter.BAG.name);
 		}
-		if ((bool)tCharacter.HAIR)
+		if (tCharacter.HAIR)
 		{
 			PlayerPrefs.SetString("HAIR" + numOfHero, tCharacter.HAIR.name);
 		}
-		if ((bool)tOther.BG)
+		if (tOther.BG)
 		{
 			PlayerPrefs.SetString("BG" + numOfHero, tOther.BG.name);
 		}
@@ -298,39 +298,39 @@ public class GameData : MonoBehaviour
 	public void LoadData(int id)
 	{
 		int num = id + 1;
-		if ((bool)tCharacter.BODY)
+		if (tCharacter.BODY)
 		{
 			tCharacter.BODY.name = PlayerPrefs.GetString("BODY" + num);
 		}
-		if ((bool)tCharacter.DRESS)
+		if (tCharacter.DRESS)
 		{
 			tCharacter.DRESS.name = PlayerPrefs.GetString("DRESS" + num);
 		}
-		if ((bool)tCharacter.PANT)
+		if (tCharacter.PANT)
 		{
 			tCharacter.PANT.name = PlayerPrefs.GetString("PANT" + num);
 		}
-		if ((bool)tCharacter.SHOE)
+		if (tCharacter.SHOE)
 		{
 			tCharacter.SHOE.name = PlayerPrefs.GetString("SHOE" + num);
 		}
-		if ((bool)tCharacter.SHIRT)
+		if (tCharacter.SHIRT)
 		{
 			tCharacter.SHIRT.name = PlayerPrefs.GetString("SHIRT" + num);
 		}
-		if ((bool)tCharacter.NECKLACE)
+		if (tCharacter.NECKLACE)
 		{
 			tCharacter.NECKLACE.name = PlayerPrefs.GetString("NECKLACE" + num);
 		}
-		if ((bool)tCharacter.BAG)
+		if (tCharacter.BAG)
 		{
 			tCharacter.BAG.name = PlayerPrefs.GetString("BAG" + num);
 		}
-		if ((bool)tCharacter.HAIR)
+		if (tCharacter.HAIR)
 		{
 			tCharacter.HAIR.name = PlayerPrefs.GetString("HAIR" + num);
 		}
-		if ((bool)tOther.BG)
+		if (tOther.BG)
 		{
 			tOther.BG.name = PlayerPrefs.GetString("BG" + num);
 		}

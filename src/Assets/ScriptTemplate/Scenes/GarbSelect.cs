@@ -160,7 +160,7 @@ public class Scene_GarbSelect : MonoBehaviour
     {
         if (GameData.Instance.tCharacterOrg.BODY)
         {
-            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/body/" + GameData.Instance.tCharacterOrg.BODY.name) as Sprite;
+            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/body/" + GameData.Instance.tCharacterOrg.BODY.name);
             GameData.Instance.tCharacter.BODY = spBody.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -173,7 +173,7 @@ public class Scene_GarbSelect : MonoBehaviour
         }
         if (GameData.Instance.tCharacterOrg.DRESS)
         {
-            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/dresses/" + GameData.Instance.tCharacterOrg.DRESS.name) as Sprite;
+            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + GameData.Instance.tCharacterOrg.DRESS.name);
             GameData.Instance.tCharacter.DRESS = spDress.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -186,7 +186,7 @@ public class Scene_GarbSelect : MonoBehaviour
         }
         if (GameData.Instance.tCharacterOrg.PANT)
         {
-            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/pants/" + GameData.Instance.tCharacterOrg.PANT.name) as Sprite;
+            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + GameData.Instance.tCharacterOrg.PANT.name);
             GameData.Instance.tCharacter.PANT = spPant.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -199,7 +199,7 @@ public class Scene_GarbSelect : MonoBehaviour
         }
         if (GameData.Instance.tCharacterOrg.SHOE)
         {
-            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shoes/" + GameData.Instance.tCharacterOrg.SHOE.name) as Sprite;
+            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + GameData.Instance.tCharacterOrg.SHOE.name);
             GameData.Instance.tCharacter.SHOE = spShoe.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -212,7 +212,7 @@ public class Scene_GarbSelect : MonoBehaviour
         }
         if (GameData.Instance.tCharacterOrg.SHIRT)
         {
-            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shirts/" + GameData.Instance.tCharacterOrg.SHIRT.name) as Sprite;
+            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + GameData.Instance.tCharacterOrg.SHIRT.name);
             GameData.Instance.tCharacter.SHIRT = spShirt.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -225,7 +225,7 @@ public class Scene_GarbSelect : MonoBehaviour
         }
         if (GameData.Instance.tCharacterOrg.NECKLACE)
         {
-            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/necklace/" + GameData.Instance.tCharacterOrg.NECKLACE.name) as Sprite;
+            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + GameData.Instance.tCharacterOrg.NECKLACE.name);
             GameData.Instance.tCharacter.NECKLACE = spNecklace.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -238,7 +238,7 @@ public class Scene_GarbSelect : MonoBehaviour
         }
         if (GameData.Instance.tCharacterOrg.BAG)
         {
-            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/bags/" + GameData.Instance.tCharacterOrg.BAG.name) as Sprite;
+            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + GameData.Instance.tCharacterOrg.BAG.name);
             GameData.Instance.tCharacter.BAG = spBag.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -251,7 +251,7 @@ public class Scene_GarbSelect : MonoBehaviour
         }
         if (GameData.Instance.tCharacterOrg.HAIR)
         {
-            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/hairs/" + GameData.Instance.tCharacterOrg.HAIR.name) as Sprite;
+            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + GameData.Instance.tCharacterOrg.HAIR.name);
             GameData.Instance.tCharacter.HAIR = spHair.GetComponent<UI2DSprite>().sprite2D;
         }
         else
@@ -268,35 +268,35 @@ public class Scene_GarbSelect : MonoBehaviour
     {
         if (GameData.Instance.tCharacter.BODY)
         {
-            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/body/" + GameData.Instance.tCharacter.BODY.name) as Sprite;
+            spBody.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/body/" + GameData.Instance.tCharacter.BODY.name);
         }
         if (GameData.Instance.tCharacter.DRESS)
         {
-            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/dresses/" + GameData.Instance.tCharacter.DRESS.name) as Sprite;
+            spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + GameData.Instance.tCharacter.DRESS.name);
         }
         if (GameData.Instance.tCharacter.PANT)
         {
-            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/pants/" + GameData.Instance.tCharacter.PANT.name) as Sprite;
+            spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + GameData.Instance.tCharacter.PANT.name);
         }
         if (GameData.Instance.tCharacter.SHOE)
         {
-            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shoes/" + GameData.Instance.tCharacter.SHOE.name) as Sprite;
+            spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + GameData.Instance.tCharacter.SHOE.name);
         }
         if (GameData.Instance.tCharacter.SHIRT)
         {
-            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shirts/" + GameData.Instance.tCharacter.SHIRT.name) as Sprite;
+            spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + GameData.Instance.tCharacter.SHIRT.name);
         }
         if (GameData.Instance.tCharacter.NECKLACE)
         {
-            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/necklace/" + GameData.Instance.tCharacter.NECKLACE.name) as Sprite;
+            spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + GameData.Instance.tCharacter.NECKLACE.name);
         }
         if (GameData.Instance.tCharacter.BAG)
         {
-            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/bags/" + GameData.Instance.tCharacter.BAG.name) as Sprite;
+            spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + GameData.Instance.tCharacter.BAG.name);
         }
         if (GameData.Instance.tCharacter.HAIR)
         {
-            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/hairs/" + GameData.Instance.tCharacter.HAIR.name) as Sprite;
+            spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + GameData.Instance.tCharacter.HAIR.name);
         }
     }
 
@@ -466,18 +466,18 @@ public class Scene_GarbSelect : MonoBehaviour
                     Debug.Log(data.CallItemName);
                     if (data.CallItemName != string.Empty)
                     {
-                        spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/dresses/" + data.CallItemName) as Sprite;
+                        spDress.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/dresses/" + data.CallItemName);
                     }
                     else
                     {
                         spDress.GetComponent<UI2DSprite>().sprite2D = GameData.Instance.tCharacterOrg.DRESS;
                     }
-                    GameData.Instance.tCharacter.DRESS = spDress.GetComponent<UI2DSprite>().sprite2D; ;
+                    GameData.Instance.tCharacter.DRESS = spDress.GetComponent<UI2DSprite>().sprite2D;
                     break;
                 case ItemData.eTypeItem.SHIRT:
                     if (data.CallItemName != string.Empty)
                     {
-                        spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shirts/" + data.CallItemName) as Sprite;
+                        spShirt.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shirts/" + data.CallItemName);
                     }
                     else
                     {
@@ -488,7 +488,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.PANT:
                     if (data.CallItemName != string.Empty)
                     {
-                        spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/pants/" + data.CallItemName) as Sprite;
+                        spPant.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/pants/" + data.CallItemName);
                     }
                     else
                     {
@@ -499,7 +499,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.SHOE:
                     if (data.CallItemName != string.Empty)
                     {
-                        spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/shoes/" + data.CallItemName) as Sprite;
+                        spShoe.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/shoes/" + data.CallItemName);
                     }
                     else
                     {
@@ -510,7 +510,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.HAIR:
                     if (data.CallItemName != string.Empty)
                     {
-                        spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/hairs/" + data.CallItemName) as Sprite;
+                        spHair.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/hairs/" + data.CallItemName);
                     }
                     else
                     {
@@ -521,7 +521,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.BAG:
                     if (data.CallItemName != string.Empty)
                     {
-                        spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/bags/" + data.CallItemName) as Sprite;
+                        spBag.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/bags/" + data.CallItemName);
                     }
                     else
                     {
@@ -532,7 +532,7 @@ public class Scene_GarbSelect : MonoBehaviour
                 case ItemData.eTypeItem.NECKLACE:
                     if (data.CallItemName != string.Empty)
                     {
-                        spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>(@"Deco/necklace/" + data.CallItemName) as Sprite;
+                        spNecklace.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Deco/necklace/" + data.CallItemName);
                     }
                     else
                     {

@@ -70,7 +70,7 @@ public class ItemDataShow : MonoBehaviour
             }
         }
 
-        GameData.Instance.tOther.BG = Resources.Load<Sprite>(@"Deco/bg/bk1");
+        GameData.Instance.tOther.BG = Resources.Load<Sprite>("Deco/bg/bk1");
 
         GameData.Instance.LoadData(tempid.id);
         scene_Gallery.OnButtonSelect();
