@@ -92,9 +92,7 @@ public class AdsManager : MonoBehaviour
 
 	private void RequestRewardBasedVideo()
 	{
-		string empty = string.Empty;
-		empty = adUnitId_Android;
-		rewardBasedVideo.LoadAd(CreateAdRequest(), empty);
+		rewardBasedVideo.LoadAd(CreateAdRequest(), adUnitId_Android);
 	}
 
 	private void ShowRewardBasedVideo()
@@ -142,9 +140,9 @@ public class AdsManager : MonoBehaviour
 		string type = args.Type;
 		double amount = args.Amount;
 		MonoBehaviour.print("User rewarded with : " + amount.ToString() + " " + type);
-		int @int = PlayerPrefs.GetInt("coin");
-		PlayerPrefs.SetInt("coin", @int + (int)amount);
-		GameData.Instance.coin = @int + (int)amount;
+		int tCoin = PlayerPrefs.GetInt("coin");
+		PlayerPrefs.SetInt("coin", tCoin + (int)amount);
+		GameData.Instance.coin = tCoin + (int)amount;
 		Cybenix_Extension.Instance.PurchaseResult();
 	}
 

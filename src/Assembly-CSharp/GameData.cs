@@ -165,33 +165,33 @@ public class GameData : MonoBehaviour
 		{
 			dressUnlock[i] = true;
 		}
-		for (int j = 0; j < shirtUnlock.Length; j++)
+		for (int i = 0; i < shirtUnlock.Length; i++)
 		{
-			shirtUnlock[j] = true;
+			shirtUnlock[i] = true;
 		}
-		for (int k = 0; k < pantUnlock.Length; k++)
+		for (int i = 0; i < pantUnlock.Length; i++)
 		{
-			pantUnlock[k] = true;
+			pantUnlock[i] = true;
 		}
-		for (int l = 0; l < shoeUnlock.Length; l++)
+		for (int i = 0; i < shoeUnlock.Length; i++)
 		{
-			shoeUnlock[l] = true;
+			shoeUnlock[i] = true;
 		}
-		for (int m = 0; m < bagUnlock.Length; m++)
+		for (int i = 0; i < bagUnlock.Length; i++)
 		{
-			bagUnlock[m] = true;
+			bagUnlock[i] = true;
 		}
-		for (int n = 0; n < necklaceUnlock.Length; n++)
+		for (int i = 0; i < necklaceUnlock.Length; i++)
 		{
-			necklaceUnlock[n] = true;
+			necklaceUnlock[i] = true;
 		}
-		for (int num = 0; num < hairUnlock.Length; num++)
+		for (int i = 0; i < hairUnlock.Length; i++)
 		{
-			hairUnlock[num] = true;
+			hairUnlock[i] = true;
 		}
-		for (int num2 = 0; num2 < extraUnlock.Length; num2++)
+		for (int i = 0; i < extraUnlock.Length; i++)
 		{
-			extraUnlock[num2] = true;
+			extraUnlock[i] = true;
 		}
 	}
 
@@ -297,47 +297,47 @@ public class GameData : MonoBehaviour
 
 	public void LoadData(int id)
 	{
-		int num = id + 1;
+		int heroNum = id + 1;
 		if (tCharacter.BODY)
 		{
-			tCharacter.BODY.name = PlayerPrefs.GetString("BODY" + num);
+			tCharacter.BODY.name = PlayerPrefs.GetString("BODY" + heroNum);
 		}
 		if (tCharacter.DRESS)
 		{
-			tCharacter.DRESS.name = PlayerPrefs.GetString("DRESS" + num);
+			tCharacter.DRESS.name = PlayerPrefs.GetString("DRESS" + heroNum);
 		}
 		if (tCharacter.PANT)
 		{
-			tCharacter.PANT.name = PlayerPrefs.GetString("PANT" + num);
+			tCharacter.PANT.name = PlayerPrefs.GetString("PANT" + heroNum);
 		}
 		if (tCharacter.SHOE)
 		{
-			tCharacter.SHOE.name = PlayerPrefs.GetString("SHOE" + num);
+			tCharacter.SHOE.name = PlayerPrefs.GetString("SHOE" + heroNum);
 		}
 		if (tCharacter.SHIRT)
 		{
-			tCharacter.SHIRT.name = PlayerPrefs.GetString("SHIRT" + num);
+			tCharacter.SHIRT.name = PlayerPrefs.GetString("SHIRT" + heroNum);
 		}
 		if (tCharacter.NECKLACE)
 		{
-			tCharacter.NECKLACE.name = PlayerPrefs.GetString("NECKLACE" + num);
+			tCharacter.NECKLACE.name = PlayerPrefs.GetString("NECKLACE" + heroNum);
 		}
 		if (tCharacter.BAG)
 		{
-			tCharacter.BAG.name = PlayerPrefs.GetString("BAG" + num);
+			tCharacter.BAG.name = PlayerPrefs.GetString("BAG" + heroNum);
 		}
 		if (tCharacter.HAIR)
 		{
-			tCharacter.HAIR.name = PlayerPrefs.GetString("HAIR" + num);
+			tCharacter.HAIR.name = PlayerPrefs.GetString("HAIR" + heroNum);
 		}
 		if (tOther.BG)
 		{
-			tOther.BG.name = PlayerPrefs.GetString("BG" + num);
+			tOther.BG.name = PlayerPrefs.GetString("BG" + heroNum);
 		}
-		for (int i = 0; i < PlayerPrefs.GetInt("EXTRA_CT" + num); i++)
+		for (int i = 0; i < PlayerPrefs.GetInt("EXTRA_CT" + heroNum); i++)
 		{
-			tOther.EXTRA_SP.Add(Resources.Load<Sprite>("Deco/extrass/" + PlayerPrefs.GetString("EXTRA_SP" + num + "_ID_" + i)));
-			tOther.EXTRA_POS.Add(new Vector3(PlayerPrefs.GetFloat("EXTRA_POSX" + num + "_ID_" + i), PlayerPrefs.GetFloat("EXTRA_POSY" + num + "_ID_" + i), PlayerPrefs.GetFloat("EXTRA_POSZ" + num + "_ID_" + i)));
+			tOther.EXTRA_SP.Add(Resources.Load<Sprite>("Deco/extrass/" + PlayerPrefs.GetString("EXTRA_SP" + heroNum + "_ID_" + i)));
+			tOther.EXTRA_POS.Add(new Vector3(PlayerPrefs.GetFloat("EXTRA_POSX" + heroNum + "_ID_" + i), PlayerPrefs.GetFloat("EXTRA_POSY" + heroNum + "_ID_" + i), PlayerPrefs.GetFloat("EXTRA_POSZ" + heroNum + "_ID_" + i)));
 		}
 	}
 }
